@@ -96,14 +96,18 @@ namespace Stubs
 
         public void WriteLog(string message)
         {
-            Messages.Add("LOG: " + message);
-            Console.Error.WriteLine("LOG: " + message);
+            Record("LOG: " + message);
         }
 
         public void WriteError(string message)
         {
-            Messages.Add("ERROR: " + message);
-            Console.Error.WriteLine("ERROR: " + message);
+            Record("ERROR: " + message);
+        }
+
+        private void Record(string line)
+        {
+            Messages.Add(line);
+            Console.Error.WriteLine(line);
         }
 
         public void SetCacheEnabled(bool bOdmaidCacheEnabled)
