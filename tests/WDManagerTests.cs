@@ -121,6 +121,8 @@ namespace Tests
             Assert.Equal("-1", Current(doc, "//ShortcutFolder[@uuid='P1-1']"));
             Assert.Equal("0", Current(doc, "//ShortcutFolder[@uuid='P2-2']"));
 
+            // A sibling whose name begins with "B" is another folder: its reference goes.
+            Assert.True(manager.SetCurrentProject(@"C:\work\BC", "P1-1"));
             Assert.True(manager.SetCurrentProject(@"C:\work\B", "P1-1"));
             doc = LoadConfig();
             Assert.Equal("0", Current(doc, @"//WorkingFolder[@path='C:\work\A']"));
@@ -140,6 +142,8 @@ namespace Tests
             var manager = new WDManager(_root, "en");
             Assert.False(manager.IsCurrentWorkDirChanged());
 
+            Config("<WorkingFolder current=\"-1\" path=\"" + folder + "B\" />");
+            Assert.True(manager.IsCurrentWorkDirChanged());
             manager.SetCurrentProject(Path.Combine(_work, "B"), "P-1");
             Assert.True(manager.IsCurrentWorkDirChanged());
         }
@@ -149,7 +153,8 @@ namespace Tests
         {
             string workDir = _work.Replace('/', '\\');
             string projectLocation = Path.Combine(workDir, "New");
-            Config("<WorkingFolder current=\"-1\" path=\"" + workDir + "\">" +
+            Config("<WorkingFolder current=\"0\" path=\"" + workDir + "2\" />" +
+                "<WorkingFolder current=\"-1\" path=\"" + workDir + "\">" +
                 "<ShortcutFolder current=\"-1\" path=\"" + projectLocation + "\" uuid=\"Old-1a2b\" desc=\"\" />" +
                 "<ShortcutFolder current=\"0\" path=\"" + Path.Combine(workDir, "Odd") + "\" uuid=\"Odd\" desc=\"\" /></WorkingFolder>");
             MakeProject(_work, "New", "Old-1a2b");

@@ -164,9 +164,10 @@ namespace CivilDataShortcut
             {
                 if (wf.GetAttribute("current") == "-1")
                 {
-                    // Reports a change when the recorded current folder path no longer starts with
-                    // the live folder, compared case-insensitively.
-                    return !wf.GetAttribute("path").ToLower().StartsWith(WorkingDirectory.Folder.ToLower());
+                    // Reports a change when the recorded current folder is no longer the live folder
+                    // or inside it, compared case-insensitively; a separator ends each path, so a
+                    // sibling whose name begins with the live folder's name is a change.
+                    return !(wf.GetAttribute("path").ToLower() + Path.DirectorySeparatorChar).StartsWith(WorkingDirectory.Folder.ToLower() + Path.DirectorySeparatorChar);
                 }
             }
             return false;
@@ -193,7 +194,7 @@ namespace CivilDataShortcut
             foreach (var node in doc.SelectNodes(@"//WorkingFolders/WorkingFolder/ShortcutFolder"))
             {
                 var xmlElement = node as XmlElement;
-                if (xmlElement != null && xmlElement.GetAttribute("uuid") == sProjectId && !xmlElement.GetAttribute("path").ToLower().StartsWith(sWorkDir.ToLower()))
+                if (xmlElement != null && xmlElement.GetAttribute("uuid") == sProjectId && !(xmlElement.GetAttribute("path").ToLower() + Path.DirectorySeparatorChar).StartsWith(sWorkDir.ToLower() + Path.DirectorySeparatorChar))
                 {
                     nodesToRemove.Add(xmlElement);
                 }
@@ -341,9 +342,9 @@ namespace CivilDataShortcut
             string uuidToRepair = null;
             foreach (XmlElement wf in doc.LastChild.ChildNodes)
             {
-                // The first folder whose path starts with sWorkDir is searched, and the outer loop
-                // stops there.
-                if (wf.GetAttribute("path").ToLower().StartsWith(sWorkDir.ToLower()))
+                // The first folder that is sWorkDir or lies inside it is searched, and the outer
+                // loop stops there.
+                if ((wf.GetAttribute("path").ToLower() + Path.DirectorySeparatorChar).StartsWith(sWorkDir.ToLower() + Path.DirectorySeparatorChar))
                 {
                     foreach (XmlElement prj in wf.ChildNodes)
                     {

@@ -39,13 +39,13 @@ namespace ODMAManagedArx.MgdUtils
             for (int i = 0; i < count; i++)
             {
                 var child = VisualTreeHelper.GetChild(parent, i);
-                // Children of a matching element are not searched, so a T nested inside another T
-                // is never found.
+                // A matching element is added before its own children are searched, so a T nested
+                // inside another T is found too.
                 if (child is T)
                 {
                     visualCollection.Add(child as T);
                 }
-                else if (child != null)
+                if (child != null)
                 {
                     // Recursion depth follows the tree depth, and each level adds a stack frame.
                     GetVisualChildCollection(child, visualCollection);
