@@ -154,12 +154,12 @@ namespace CivilDataShortcut
         //判断记录的当前工作路径是否已改变
         public bool IsCurrentWorkDirChanged()
         {
-            string s = Path.Combine(configLocation, "ShortcutFolders.xml");
-            if (!File.Exists(s))
+            string workDirRecordsLocation = Path.Combine(configLocation, "ShortcutFolders.xml");
+            if (!File.Exists(workDirRecordsLocation))
                 return false;
 
             XmlDocument doc = new XmlDocument();
-            doc.Load(s);
+            doc.Load(workDirRecordsLocation);
             foreach (XmlElement wf in doc.LastChild.ChildNodes)
             {
                 if (wf.GetAttribute("current") == "-1")
@@ -180,12 +180,12 @@ namespace CivilDataShortcut
         /// </summary>
         private bool RemoveOtherProjectReferences(string sProjectId, string sWorkDir)
         {
-            string s = Path.Combine(configLocation, "ShortcutFolders.xml");
-            if (!File.Exists(s))
+            string workDirRecordsLocation = Path.Combine(configLocation, "ShortcutFolders.xml");
+            if (!File.Exists(workDirRecordsLocation))
                 return false;//文件没找到
 
             XmlDocument doc = new XmlDocument();
-            doc.Load(s);
+            doc.Load(workDirRecordsLocation);
 
             var nodesToRemove = new List<XmlElement>();
 
@@ -209,7 +209,7 @@ namespace CivilDataShortcut
                         nodeToRemove.ParentNode.RemoveChild(nodeToRemove);
                     }
                 }
-                doc.Save(s);
+                doc.Save(workDirRecordsLocation);
                 return true;
             }
             return false;
@@ -229,9 +229,9 @@ namespace CivilDataShortcut
             if (sWorkDir.EndsWith(@"\"))
                 sWorkDir = sWorkDir.TrimEnd('\\');
             var sProjectLocation = Path.Combine(sWorkDir, DataShortcutProject.NameFromID(sProjectId));
-            string s = Path.Combine(configLocation, "ShortcutFolders.xml");
+            string workDirRecordsLocation = Path.Combine(configLocation, "ShortcutFolders.xml");
 
-            if (!File.Exists(s))
+            if (!File.Exists(workDirRecordsLocation))
                 return false;//文件没找到
 
             // Stale references are removed from disk before the file is loaded again below, so
@@ -239,7 +239,7 @@ namespace CivilDataShortcut
             var result = RemoveOtherProjectReferences(sProjectId, sWorkDir);
 
             XmlDocument doc = new XmlDocument();
-            doc.Load(s);
+            doc.Load(workDirRecordsLocation);
 
             XmlElement wfNode = null;
 
@@ -274,7 +274,7 @@ namespace CivilDataShortcut
                             ResetCurrentWorkDir(doc);
                             wf.SetAttribute("current", "-1");
                         }
-                        doc.Save(s);
+                        doc.Save(workDirRecordsLocation);
                         return true;
                     }
 
@@ -290,7 +290,7 @@ namespace CivilDataShortcut
                         ResetCurrentWorkDir(doc);
                         wf.SetAttribute("current", "-1");
                     }
-                    doc.Save(s);
+                    doc.Save(workDirRecordsLocation);
                     return true;
                 }
             }
@@ -309,7 +309,7 @@ namespace CivilDataShortcut
                 prjNew.SetAttribute("desc", ""); //when pw upgrades, "" will be added here
                 wfNew.AppendChild(prjNew);
                 doc.LastChild.AppendChild(wfNew);
-                doc.Save(s);
+                doc.Save(workDirRecordsLocation);
                 return true;
             }
             // Reached only when a matching folder was found without returning, and this does not
@@ -401,8 +401,8 @@ namespace CivilDataShortcut
             WriteLog("WDManager: Reinitialising working directory");
 
             //从保存的工作路径中加载，这个函数没有重新加载实际路径信息到working directory文件中
-            string s = Path.Combine(configLocation, "ShortcutFolders.xml");
-            if (!File.Exists(s))
+            string workDirRecordsLocation = Path.Combine(configLocation, "ShortcutFolders.xml");
+            if (!File.Exists(workDirRecordsLocation))
                 return false;
             var result = false;
             
@@ -410,14 +410,14 @@ namespace CivilDataShortcut
             using (new OdmaidCacheEnabler())
             {
                 XmlDocument doc = new XmlDocument();
-                doc.Load(s);
+                doc.Load(workDirRecordsLocation);
 
                 foreach (XmlElement wf in doc.LastChild.ChildNodes)
                 {
                     if (wf.GetAttribute("current") == "-1")
                     {
-                        //set current wordking directory
-                        string m_curWorkDir = wf.GetAttribute("path");
+                        //set current working directory
+                        string sCurWorkDir = wf.GetAttribute("path");
 
                         try
                         {
@@ -425,7 +425,7 @@ namespace CivilDataShortcut
                             string pathToSet = null;
                             bool resolved = false;
 
-                            if (LooksLikeDmsPath(Path.Combine(m_curWorkDir, "filename")))
+                            if (LooksLikeDmsPath(Path.Combine(sCurWorkDir, "filename")))
                             {
                                 // DMS resolution is attempted only when the folder already holds
                                 // projects or a session exists. Otherwise, or on any failure, the
@@ -435,22 +435,22 @@ namespace CivilDataShortcut
                                 {
                                     if (!string.IsNullOrEmpty(
                                         dmsLocation = Dms.GetDmsLocationByFolderPath(
-                                            m_curWorkDir, out pathToSet)))
+                                            sCurWorkDir, out pathToSet)))
                                     {
                                         if (!string.IsNullOrEmpty(pathToSet))
-                                            m_curWorkDir = pathToSet;
-                                        WorkingDirectory = new WorkingDirectory(m_curWorkDir, dmsLocation);
+                                            sCurWorkDir = pathToSet;
+                                        WorkingDirectory = new WorkingDirectory(sCurWorkDir, dmsLocation);
                                         resolved = true;
                                     }
                                 }
                             }
                             if (!resolved)
-                                WorkingDirectory = new WorkingDirectory(m_curWorkDir);
+                                WorkingDirectory = new WorkingDirectory(sCurWorkDir);
                         }
                         catch
                         {
                             WriteError("Exception while GetDmsLocationByFolderPath");
-                            WorkingDirectory = new WorkingDirectory(m_curWorkDir);
+                            WorkingDirectory = new WorkingDirectory(sCurWorkDir);
                         }
                         
                         //set current project in the current directory
