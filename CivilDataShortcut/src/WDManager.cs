@@ -548,11 +548,10 @@ namespace CivilDataShortcut
             {
                 if (WDManager.Dms is DmsInterface2)
                     _refInfoCacheEnabled = ((DmsInterface2)WDManager.Dms).SetCacheEnabled(true, true);
-                else if (WDManager.Dms != null)
+                else
                 {
-                    _refInfoCacheEnabled = false;
                     WDManager.Dms.SetCacheEnabled(true);
-                }  
+                }
             }
         }
 
