@@ -99,6 +99,15 @@ namespace CivilDataShortcut
             return oRegex.IsMatch(sPath);
         }
 
+        /// <summary>
+        /// True when sPath is sFolder or lies inside it, compared case-insensitively. A separator
+        /// ends both paths, so a sibling whose name begins with the folder's name is outside it.
+        /// </summary>
+        private static bool IsFolderOrInside(string sPath, string sFolder)
+        {
+            return (sPath.ToLower() + Path.DirectorySeparatorChar).StartsWith(sFolder.ToLower() + Path.DirectorySeparatorChar);
+        }
+
         //根据指定的项目获取对应的本地副本
         public bool FetchProject(string sWorkingDirectoryFolder, string sProjectId, out string ODMAID)
         {
@@ -165,9 +174,8 @@ namespace CivilDataShortcut
                 if (wf.GetAttribute("current") == "-1")
                 {
                     // Reports a change when the recorded current folder is no longer the live folder
-                    // or inside it, compared case-insensitively; a separator ends each path, so a
-                    // sibling whose name begins with the live folder's name is a change.
-                    return !(wf.GetAttribute("path").ToLower() + Path.DirectorySeparatorChar).StartsWith(WorkingDirectory.Folder.ToLower() + Path.DirectorySeparatorChar);
+                    // or inside it.
+                    return !IsFolderOrInside(wf.GetAttribute("path"), WorkingDirectory.Folder);
                 }
             }
             return false;
@@ -194,7 +202,7 @@ namespace CivilDataShortcut
             foreach (var node in doc.SelectNodes(@"//WorkingFolders/WorkingFolder/ShortcutFolder"))
             {
                 var xmlElement = node as XmlElement;
-                if (xmlElement != null && xmlElement.GetAttribute("uuid") == sProjectId && !(xmlElement.GetAttribute("path").ToLower() + Path.DirectorySeparatorChar).StartsWith(sWorkDir.ToLower() + Path.DirectorySeparatorChar))
+                if (xmlElement != null && xmlElement.GetAttribute("uuid") == sProjectId && !IsFolderOrInside(xmlElement.GetAttribute("path"), sWorkDir))
                 {
                     nodesToRemove.Add(xmlElement);
                 }
@@ -344,7 +352,7 @@ namespace CivilDataShortcut
             {
                 // The first folder that is sWorkDir or lies inside it is searched, and the outer
                 // loop stops there.
-                if ((wf.GetAttribute("path").ToLower() + Path.DirectorySeparatorChar).StartsWith(sWorkDir.ToLower() + Path.DirectorySeparatorChar))
+                if (IsFolderOrInside(wf.GetAttribute("path"), sWorkDir))
                 {
                     foreach (XmlElement prj in wf.ChildNodes)
                     {
